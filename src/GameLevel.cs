@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset holding a level layout as a list of shape records.
+/// </summary>
+public class GameLevel : ScriptableObject
+{
+    public LevelShape[] levelShapes;
+
+    public GameLevel()
+    {
+    }
+
+    LevelShape ToShape(GameObject go)
+    {
+        var levelShape = new LevelShape()
+        {
+        };
+        return levelShape;
+    }
+
+    /// <summary>
+    /// Captures every object tagged LevelFigure, then every object tagged Metaball_liquid, into one
+    /// array in that order.
+    /// </summary>
+    public void Build()
+    {
+        var go = GameObject.FindGameObjectsWithTag("LevelFigure");
+        var go_m = GameObject.FindGameObjectsWithTag("Metaball_liquid");
+        levelShapes = new LevelShape[go.Length + go_m.Length];
+
+        int i;
+        for (i = 0; i < go.Length; i++)
+        {
+
+            levelShapes[i] = ToShape(go[i]);
+        }
+
+        // Keeps counting i on from the first loop, so the liquid shapes fill the slots after the
+        // figures.
+        for (int j = 0; i < levelShapes.Length; i++, j++)
+        {
+            levelShapes[i] = ToShape(go_m[j]);
+        }
+    }
+}
