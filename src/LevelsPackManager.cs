@@ -169,8 +169,7 @@ public class LevelsPackManager
     /// <param name="access">Доступ: LevelAccessType</param>
     public void SetLevelAccess(int shortNumber, LevelAccessType access)
     {
-        // Unlike the other methods this index is used directly, without subtracting 1.
-        levels[shortNumber].access = access;
+        levels[shortNumber - 1].access = access;
     }
 
     /// <summary>
