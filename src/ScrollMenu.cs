@@ -49,8 +49,7 @@ public class ScrollMenu : Singleton<ScrollMenu>
     }
 
     /// <summary>
-    /// Page index from a 0-based level. For example, with 20 per page, level 20 gives page 1, while
-    /// 1-based level 20 would also give page 1 even though it is the last level on page 0.
+    /// Page index from a 0-based level. For example, with 20 per page, levels 0 to 19 give page 0.
     /// </summary>
     int GetSheetByLastLevel(int level)
     {
@@ -59,7 +58,7 @@ public class ScrollMenu : Singleton<ScrollMenu>
     void ShowLastOpenedLevel()
     {
         int lastLevel = GameManager.curLevelsPack.GetLastOpenedLevel();
-        var sheet = GetSheetByLastLevel(lastLevel);
+        var sheet = GetSheetByLastLevel(lastLevel - 1);
 
         // Jumps without animation on open.
         StartCoroutine(GotoFixPosition(sheet,false));

@@ -149,6 +149,7 @@ public class SoundManager : MonoBehaviour
     void Start()
     {
         musikActive = PlayerData.isMusik.val;
+        StartCoroutine(coMusicThread());
     }
 
     void PlayNewMusic()

@@ -11,6 +11,7 @@ public class ProgressTests
         PlayerPrefs.DeleteAll();
         PlayerData.packs[0] = new LevelsPackManager("Pack 1", 256, 4, 0, 40);
         GameManager.OnPack(0);
+        PlayerData.isSound.val = true;
         return PlayerData.packs[0];
     }
 
