@@ -28,8 +28,13 @@ public static class Program
                 case "click": Click(words[1]); break;
                 case "drag": Drag(Number(words[1])); break;
                 case "wait": Run(Number(words[1])); break;
+                case "touch":
+                    var xy = words[1].Split(' ').Select(Number).ToArray();
+                    Touch(xy[0], xy[1], xy[2], xy[3]);
+                    break;
+                case "drop": Drop(); break;
                 default:
-                    Console.WriteLine("commands: click NAME, drag POS, wait SECONDS");
+                    Console.WriteLine("commands: click NAME, drag POS, touch X1 Y1 X2 Y2, drop, wait SECONDS");
                     continue;
             }
             Run(1);
@@ -63,6 +68,25 @@ public static class Program
         ScrollMenu.instance.OnDrag(false);
     }
 
+    /// <summary>Puts a finger down, moves it a frame later, and lifts it.</summary>
+    public static void Touch(float x1, float y1, float x2, float y2)
+    {
+        Engine.SetMouse(true, new Vector3(x1, y1, 0));
+        Engine.Frame();
+        Engine.SetMouse(true, new Vector3(x2, y2, 0));
+        Engine.Frame();
+        Engine.SetMouse(false, new Vector3(x2, y2, 0));
+    }
+
+    /// <summary>Lets one drop fall into the fail zone.</summary>
+    public static void Drop()
+    {
+        var drop = GameObject.FindGameObjectsWithTag("Metaball_liquid").FirstOrDefault();
+        var zone = Object.FindObjectOfType(typeof(WaterFail)) as WaterFail;
+        if (drop != null && zone != null)
+            Engine.Send(zone.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = drop });
+    }
+
     public static string Screen()
     {
         var lines = new List<string> { "== " + Engine.scene };
@@ -87,6 +111,12 @@ public static class Program
                 .Select(p => p.GetComponent<Image>().color.Equals(menu.mpoints.activeColor) ? "(*)" : "( )")));
             var levels = Object.FindObjectsOfType<LevelsUI>().Where(l => (l.levelNumber - 1) / 20 == page).Select(Level);
             lines.AddRange(levels.Chunk(5).Select(row => string.Join(" ", row)));
+        }
+        if (Engine.scene == "PlayScene")
+        {
+            lines.Add("level " + GameManager.curLevelsPack.curGlobalLevel);
+            lines.AddRange(Object.FindObjectsOfType<Destruction2D>().Select(d => d.gameObject.name + ": area " + d.area.ToString("0.00")));
+            lines.Add("drops: " + GameObject.FindGameObjectsWithTag("Metaball_liquid").Length);
         }
         return string.Join("\n", lines);
     }

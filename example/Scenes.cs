@@ -1,6 +1,8 @@
+using Clipper2Lib;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Zenject;
 
 /// <summary>
 /// What the game's .unity scene files would hold, with blank placeholders for the art, and the
@@ -13,6 +15,29 @@ public static class Scenes
         Engine.scenes["StartScene"] = StartScene;
         Engine.scenes["LevelsScene"] = LevelsScene;
         Engine.scenes["PlayScene"] = PlayScene;
+        Assets();
+    }
+
+    /// <summary>
+    /// The prefabs, and each level's layout of them, saved with GameLevel.Build as the editor would.
+    /// </summary>
+    static void Assets()
+    {
+        var ground = new GameObject("Ground") { tag = "LevelFigure" };
+        ground.AddComponent<Destruction2D>().shape = new PathsD { Clipper.MakePath(new double[] { -4, -2, 4, -2, 4, 2, -4, 2 }) };
+        Engine.AddAsset("Prefabs/Ground", ground);
+        var drop = new GameObject("Drop") { tag = "Metaball_liquid" };
+        Engine.AddAsset("Prefabs/Drop", drop);
+        for (int n = 1; n <= 40; n++)
+        {
+            Object.Instantiate(ground);
+            for (int i = 0; i < 1 + n % 3; i++)
+                ((GameObject)Object.Instantiate(drop)).transform.position = new Vector3(i, 3, 0);
+            var level = new GameLevel();
+            level.Build();
+            LevelLoader.ClearLevel();
+            Engine.AddAsset("Levels/Level" + n, level);
+        }
     }
 
     static GameObject Make(string name, GameObject parent = null)
@@ -95,5 +120,13 @@ public static class Scenes
 
     static void PlayScene()
     {
+        var context = Make("SceneContext");
+        context.AddComponent<SceneContext>();
+        context.AddComponent<GameInstaller>();
+        Make("CutController").AddComponent<CutController>();
+        Make("TouchController").AddComponent<TouchController>();
+        Make("Main Camera").AddComponent<Camera>();
+        Make("Fail zone").AddComponent<WaterFail>();
+        LevelLoader.LoadLevel(GameManager.curLevelsPack.curGlobalLevel);
     }
 }

@@ -15,6 +15,10 @@ public class GameLevel : ScriptableObject
     {
         var levelShape = new LevelShape()
         {
+            prefabPath = go.name,
+            position = go.transform.position,
+            rotation = go.transform.rotation,
+            scale = go.transform.localScale
         };
         return levelShape;
     }
