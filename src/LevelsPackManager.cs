@@ -34,9 +34,7 @@ public class LevelsPackManager
         for (int i = 0; i < maxCountLevels; i++)
         {
             levels[i] = new LevelData();
-            // Saved numbers here are 0-based plus the shift, so short level 1 is stored under
-            // number shift + 0.
-            levels[i].number = i + levelNumberShift;
+            levels[i].number = i + 1 + levelNumberShift;
             levels[i].Load();
         }
 
@@ -154,8 +152,7 @@ public class LevelsPackManager
         }
 
         nextLevel = curLocalLevel.val + 1;
-        // lastLevel already includes the shift, so here the shift is added a second time.
-        if (nextLevel > lastLevel+levelNumberShift)
+        if (nextLevel > GetLastLevel())
         {
             nextLevel--;
         }
@@ -178,8 +175,7 @@ public class LevelsPackManager
     /// <returns></returns>
     public bool HaveNextLevel()
     {
-        // Still true when the current level equals maxCountLevels.
-        return curLocalLevel.val <= maxCountLevels;
+        return curLocalLevel.val < GetLastLevel();
     }
 
     /// <summary>

@@ -66,7 +66,7 @@ public class MenuTests
         PlayerData.LevelDone(2);
         Load("StartScene");
         Program.Click("Reset");
-        Assert.False(PlayerPrefs.HasKey("LevelAccess0"));
+        Assert.False(PlayerPrefs.HasKey("LevelAccess1"));
         Assert.False(PlayerPrefs.HasKey("isSound"));
         Assert.Equal(0, new LevelsPackManager("Pack 1", 256, 4, 0, 40).CompletedLevels());
     }

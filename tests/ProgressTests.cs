@@ -57,8 +57,11 @@ public class ProgressTests
             PlayerData.LevelDone(1);
         }
         Assert.False(pack.isPackDone());
+        Assert.True(pack.HaveNextLevel());
         pack.curLocalLevel.val = 40;
         Assert.Equal(40, PlayerData.LevelDone(1));
+        Assert.False(pack.HaveNextLevel());
+        Assert.Equal(40, new LevelsPackManager("Pack 2", 40, 4, 40, 40).LevelDone(1));
         Assert.True(pack.isPackDone());
         Assert.Equal(40, PlayerData.CompletedLevels());
 
