@@ -149,6 +149,7 @@ public class ScrollMenu : Singleton<ScrollMenu>
     /// <param name="step">Menu order index</param>
     public void SetPosition(int step)
     {
+        StopAllCoroutines();
         StartCoroutine(GotoFixPosition(step));
     }
 
