@@ -158,15 +158,14 @@ public class SoundManager : MonoBehaviour
             PlayMusik(true);
     }
     /// <summary>
-    /// Plays track i and waits pauseBetweenTracks, measured from when the track starts rather than
-    /// from when it ends. The wait can be cut short by the music setting or by a next, stop or
-    /// restart command.
+    /// Plays track i and waits for its length plus pauseBetweenTracks. The wait can be cut short by
+    /// the music setting or by a next, stop or restart command, each of which stops the track.
     /// </summary>
     IEnumerator playTrack(int i)
     {
         if (PlayerData.isMusik.val)
         {
-            var delay = Time.time + pauseBetweenTracks;
+            var delay = Time.time + music[i].clip.length + pauseBetweenTracks;
             music[i].Play();
             while (delay > Time.time)
             {
@@ -180,6 +179,7 @@ public class SoundManager : MonoBehaviour
                 if (mucikAction == MusikActionType.next)
                 {
                     mucikAction = MusikActionType.none;
+                    music[i].Stop();
                     break;
                 }
                 if (mucikAction == MusikActionType.stop)
