@@ -208,7 +208,7 @@ public class LevelsPackManager
         return levels;
     }
 
-    public string ConpletedText()
+    public string CompletedText()
     {
         return string.Empty;
     }

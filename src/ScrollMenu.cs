@@ -23,7 +23,7 @@ public class ScrollMenu : Singleton<ScrollMenu>
     public MenuPoints mpoints;
     public float pos;
 
-    int levlesPerSheet = 20;
+    int levelsPerSheet = 20;
 
     void Awake()
     {
@@ -53,7 +53,7 @@ public class ScrollMenu : Singleton<ScrollMenu>
     /// </summary>
     int GetSheetByLastLevel(int level)
     {
-        return level / levlesPerSheet;
+        return level / levelsPerSheet;
     }
     void ShowLastOpenedLevel()
     {
@@ -90,7 +90,7 @@ public class ScrollMenu : Singleton<ScrollMenu>
     }
 
     /// <summary>
-    /// Update buttons prev/next, show black-white poinst
+    /// Update buttons prev/next, show black-white points
     /// </summary>
     /// <param name="step">Menu order index</param>
     void UpdateButtons(int step)

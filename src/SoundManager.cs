@@ -9,7 +9,7 @@ public class SoundManager : MonoBehaviour
     /// command.
     /// </summary>
     public enum MusikActionType { play, stop, next, restart, none }
-    public static MusikActionType mucikAction = MusikActionType.none;
+    public static MusikActionType musikAction = MusikActionType.none;
     public static SoundManager instance;
     public AudioSource[] music;
     public AudioSource sound;
@@ -176,18 +176,18 @@ public class SoundManager : MonoBehaviour
                     break;
                 }
                 // Consumes next here; stop and restart are left set for coMusik to handle.
-                if (mucikAction == MusikActionType.next)
+                if (musikAction == MusikActionType.next)
                 {
-                    mucikAction = MusikActionType.none;
+                    musikAction = MusikActionType.none;
                     music[i].Stop();
                     break;
                 }
-                if (mucikAction == MusikActionType.stop)
+                if (musikAction == MusikActionType.stop)
                 {
                     music[i].Stop();
                     break;
                 }
-                if (mucikAction == MusikActionType.restart)
+                if (musikAction == MusikActionType.restart)
                 {
                     music[i].Stop();
                     break;
@@ -206,19 +206,19 @@ public class SoundManager : MonoBehaviour
             for (int i = 0; i < music.Length; i++)
             {
                 yield return playTrack(i);
-                if (mucikAction == MusikActionType.restart)
+                if (musikAction == MusikActionType.restart)
                 {
-                    mucikAction = MusikActionType.none;
+                    musikAction = MusikActionType.none;
                     // Setting i to -1 makes the loop increment restart playback from track 0.
                     i = -1;
                     yield return 0;
                 }
                 // While stop is set this loop waits, but nothing inside it changes the value it
                 // tests.
-                while (mucikAction == MusikActionType.stop)
+                while (musikAction == MusikActionType.stop)
                 {
-                    if (mucikAction == MusikActionType.play)
-                        mucikAction = MusikActionType.none;
+                    if (musikAction == MusikActionType.play)
+                        musikAction = MusikActionType.none;
                     yield return 0;
                 }
                 while (!PlayerData.isMusik.val)
