@@ -8,7 +8,7 @@ public class BoolPrefs
     {
         // A missing key reads as true, so music and sound start enabled on first run.
         this.tag = tag;
-        _val = PlayerPrefs.GetInt(tag, 1) == 1 ? true : false;
+        _val = PlayerPrefs.GetInt(tag, 1) == 1;
     }
     public bool val
     {
@@ -16,7 +16,7 @@ public class BoolPrefs
         set
         {
             _val = value;
-            PlayerPrefs.SetInt(tag, value == true ? 1 : 0);
+            PlayerPrefs.SetInt(tag, value ? 1 : 0);
         }
     }
 }

@@ -17,7 +17,7 @@ public class LevelData
         set
         {
             _access = value;
-            PlayerPrefs.SetInt(LevelAccessTag + number.ToString(), ((int)(value)));
+            PlayerPrefs.SetInt(LevelAccessTag + number, (int)value);
             PlayerPrefs.Save();
         }
     }
@@ -27,7 +27,7 @@ public class LevelData
         set
         {
             _stars = value;
-            PlayerPrefs.SetInt(LevelStarsTag + number.ToString(), _stars);
+            PlayerPrefs.SetInt(LevelStarsTag + number, _stars);
             PlayerPrefs.Save();
         }
     }
@@ -39,7 +39,7 @@ public class LevelData
     {
         get
         {
-            var tag = LevelTimeTag + number.ToString();
+            var tag = LevelTimeTag + number;
             if (PlayerPrefs.HasKey(tag))
             {
                 return PlayerPrefs.GetFloat(tag);
@@ -48,18 +48,18 @@ public class LevelData
         }
         set
         {
-            PlayerPrefs.SetFloat(LevelTimeTag + number.ToString(), value);
+            PlayerPrefs.SetFloat(LevelTimeTag + number, value);
             PlayerPrefs.Save();
         }
     }
     public void Load()
     {
-        _access = ((LevelAccessType)(PlayerPrefs.GetInt(LevelAccessTag + number.ToString(), (int)LevelAccessType.close)));
+        _access = (LevelAccessType)PlayerPrefs.GetInt(LevelAccessTag + number, (int)LevelAccessType.close);
         // Level 1 is never left closed, and the open state is written back to storage.
         if (number == 1 && access == LevelAccessType.close)
         {
             access = LevelAccessType.open;
         }
-        _stars = PlayerPrefs.GetInt(LevelStarsTag + number.ToString(), 0);
+        _stars = PlayerPrefs.GetInt(LevelStarsTag + number, 0);
     }
 }

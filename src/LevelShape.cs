@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// A serialisable record of a prefab path and its transform, stored inside a GameLevel.
 /// </summary>
-[Serializable()]
+[Serializable]
 public class LevelShape
 {
     [SerializeField]

@@ -126,11 +126,7 @@ public class LevelsPackManager
     /// <returns></returns>
     public LevelAccessType GetLevelAccess(int shortNumber)
     {
-        LevelAccessType access = LevelAccessType.close;
-        {
-            access = levels[shortNumber - 1].access;
-        }
-        return access;
+        return levels[shortNumber - 1].access;
     }
 
     /// <summary>
@@ -197,15 +193,15 @@ public class LevelsPackManager
     /// <returns></returns>
     public int CompletedLevels()
     {
-        int levels = 0;
+        int countLevels = 0;
         for (int i = 0; i < maxCountLevels; i++)
         {
-            if (this.levels[i].access == LevelAccessType.done)
+            if (levels[i].access == LevelAccessType.done)
             {
-                levels++;
+                countLevels++;
             }
         }
-        return levels;
+        return countLevels;
     }
 
     public string CompletedText()
@@ -219,13 +215,11 @@ public class LevelsPackManager
     /// <returns></returns>
     public int GetLastOpenedLevel()
     {
-        var level = lastOpenedLevel.val - levelNumberShift;
-        return level;
+        return lastOpenedLevel.val - levelNumberShift;
     }
     public int GetLastLevel()
     {
-        var level = lastLevel - levelNumberShift;
-        return level;
+        return lastLevel - levelNumberShift;
     }
 
     /// <summary>

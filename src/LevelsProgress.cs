@@ -7,7 +7,7 @@ public class LevelsProgress : MonoBehaviour
 
     private void Start()
     {
-		// Shows completed count over total levels, e.g. "Level 3/20".
-		progressText.text = "Level " + PlayerData.CompletedLevels().ToString() + "/" + PlayerData.LevelsCount().ToString();
+		// Shows completed count over total levels, e.g. "Level 3/40".
+		progressText.text = "Level " + PlayerData.CompletedLevels() + "/" + PlayerData.LevelsCount();
 	}
 }

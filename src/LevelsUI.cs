@@ -35,9 +35,7 @@ public class LevelsUI : MonoBehaviour
         var btn = GetComponent<Selectable>();
         GetComponentInChildren<TMP_Text>().text = levelNumber.ToString();
 
-        LevelAccessType levelAccess = LevelAccessType.close;
-
-        levelAccess = GameManager.curLevelsPack.GetLevelAccess(levelNumber);
+        var levelAccess = GameManager.curLevelsPack.GetLevelAccess(levelNumber);
         switch (levelAccess)
         {
             case LevelAccessType.open:
@@ -85,9 +83,6 @@ public class LevelsUI : MonoBehaviour
             // effect at the end of the frame.
             SceneManager.LoadScene("PlayScene");
             SoundManager.Button();
-        }
-        else
-        {
         }
     }
 
