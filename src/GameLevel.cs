@@ -29,22 +29,22 @@ public class GameLevel : ScriptableObject
     /// </summary>
     public void Build()
     {
-        var go = GameObject.FindGameObjectsWithTag("LevelFigure");
-        var go_m = GameObject.FindGameObjectsWithTag("Metaball_liquid");
-        levelShapes = new LevelShape[go.Length + go_m.Length];
+        var figures = GameObject.FindGameObjectsWithTag("LevelFigure");
+        var liquids = GameObject.FindGameObjectsWithTag("Metaball_liquid");
+        levelShapes = new LevelShape[figures.Length + liquids.Length];
 
         int i;
-        for (i = 0; i < go.Length; i++)
+        for (i = 0; i < figures.Length; i++)
         {
 
-            levelShapes[i] = ToShape(go[i]);
+            levelShapes[i] = ToShape(figures[i]);
         }
 
         // Keeps counting i on from the first loop, so the liquid shapes fill the slots after the
         // figures.
         for (int j = 0; i < levelShapes.Length; i++, j++)
         {
-            levelShapes[i] = ToShape(go_m[j]);
+            levelShapes[i] = ToShape(liquids[j]);
         }
     }
 }
